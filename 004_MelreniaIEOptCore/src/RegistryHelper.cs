@@ -1,0 +1,57 @@
+using Microsoft.Win32;
+using System.Security;
+
+namespace Melrenia.IEOpt.Core
+{
+    public static class RegistryHelper
+    {
+        public  static string GetRegistryData(RegistryKey root, string subkey, string name)
+        {
+            string registData = "";
+            //返回subkey这个子项
+            RegistryKey registry = root.OpenSubKey(subkey, true);
+            if (registry != null)
+            {
+                registData = registry.GetValue(name) == null ? "" : registry.GetValue(name).ToString();
+            }
+            return registData;
+        }
+
+        public static void SetRegistryData(RegistryKey root, string subkey, string name, string value)
+        {
+            RegistryKey registry = root.CreateSubKey(subkey);
+            registry.SetValue(name, value);
+        }
+
+        public static void DeleteRegist(RegistryKey root, string subkey, string name)
+        {
+            RegistryKey registry = root.OpenSubKey(subkey, true);
+            string[] subkeyNames;
+            subkeyNames = registry.GetSubKeyNames();
+            foreach (string keyname in subkeyNames)
+            {
+                if (keyname == name)
+                {
+                    registry.DeleteSubKeyTree(name);
+                }
+            }
+        }
+
+        public static  bool IsRegistryExist(RegistryKey root, string subkey, string name)
+        {
+            bool exit = false;
+            string[] subkeyNames;
+            RegistryKey registry = root.OpenSubKey(subkey, true);
+            subkeyNames = registry.GetSubKeyNames();
+            foreach (string keyName in subkeyNames)
+            {
+                if (keyName == name)
+                {
+                    exit = true;
+                    return exit;
+                }
+            }
+            return exit;
+        }
+    }
+}
