@@ -1,3 +1,5 @@
+using AutoUpdater.Core;
+
 namespace AutoUpdater
 {
     partial class Form1

@@ -52,7 +52,7 @@ namespace AutoUpdater
                     FileUpdater UpdaterNew = new FileUpdater()
                     {
                         ServerZipFilePath = updateServerZipFilePath,
-                        LocalTempPath = destPath + "\\" + packageName
+                        LocalTempPath = System.IO.Path.Combine(destPath, packageName)
                     };
                     Application.EnableVisualStyles();
                     Application.SetCompatibleTextRenderingDefault(false);
