@@ -230,7 +230,7 @@ namespace Melrenia.IEOpt.Core
             {
                 if (rank % 10 == 0)
                 {
-                    return new SeoWordInfo() { PageNum = rank / 10, PageIndex = 9, Word = keyword }; ;
+                    return new SeoWordInfo() { PageNum = rank / 10, PageIndex = 10, Word = keyword }; ;
                 }
                 else
                 {
