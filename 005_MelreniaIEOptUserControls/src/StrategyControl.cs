@@ -83,6 +83,7 @@ namespace Melrenia.IEOpt.UserControls
 			zedGraphControl1.MouseDownEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseDownEvent);
 			zedGraphControl1.MouseUpEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseUpEvent);
 			zedGraphControl1.MouseMoveEvent += new ZedGraphControl.ZedMouseEventHandler(zedGraphControl1_MouseMoveEvent);
+			this.SizeChanged += new EventHandler((sender, e) => SetSize());
 			CreateGraph();
 		}
 
