@@ -14,9 +14,9 @@ public class CoreTests : IMsgShowHandler, IProxyHandler, IProxyValidateComplateH
     readonly List<string> removed = new List<string>();
     readonly ManualResetEvent complete = new ManualResetEvent(false);
 
-    public void MsgShow(string msg) { lock (messages) messages.Add(msg); }
-    public void RemoveProxy(string proxy) { lock (removed) removed.Add(proxy); }
-    public void OnProxyValidateComplate(ProxyValidateManager manager) { complete.Set(); }
+    void IMsgShowHandler.MsgShow(string msg) { lock (messages) messages.Add(msg); }
+    void IProxyHandler.RemoveProxy(string proxy) { lock (removed) removed.Add(proxy); }
+    void IProxyValidateComplateHandler.OnProxyValidateComplate(ProxyValidateManager manager) { complete.Set(); }
 
     [Fact]
     public void QuotaIsTheKeywordsIndexAnd50WhenShownAsUnder50OrMissing()
