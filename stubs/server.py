@@ -74,7 +74,7 @@ class Handler(BaseHTTPRequestHandler):
         url = urlsplit(self.path)
         host = url.netloc or self.headers.get("Host", "")
         path, q = unquote(url.path), parse_qs(url.query)
-        body, kind = None, "text/html; charset=utf-8"
+        body, kind = "ok", "text/html; charset=utf-8"
         if host == "updates.example" and path.endswith("/VersionInfo.xml"):
             body, kind = version_info(), "text/xml; charset=utf-8"
         elif host == "updates.example" and path.endswith("/update.zip"):
@@ -86,8 +86,6 @@ class Handler(BaseHTTPRequestHandler):
             body = quota(path.strip("/"))
         elif host == "baidurank.aizhan.com" and path.startswith("/baidu/"):
             body = site_keywords(path[len("/baidu/"):].strip("/"))
-        if body is None:
-            body = "ok"
         data = body if isinstance(body, bytes) else ("<html><body>\n%s\n</body></html>" % body).encode("utf-8")
         self.send_response(200)
         self.send_header("Content-Type", kind)
