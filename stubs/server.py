@@ -3,7 +3,8 @@
 It answers as the update server (updates.example: VersionInfo.xml and the update package that
 stubs/MainProgram builds), as www.baidu.com (/s with wd, rn and pn), ci.aizhan.com (a keyword's
 search index) and baidurank.aizhan.com (a site's keywords), computing every page from sites.txt.
-Any other request gets a plain page with status 200, so it is also a live proxy to validate.
+A keyword or site that sites.txt lacks is answered 404; any other request gets a plain page
+with status 200, so it is also a live proxy to validate.
 Usage: python3 stubs/server.py [PORT]   (default 8765)
 """
 import hashlib, html, os, sys
@@ -47,7 +48,7 @@ def quota(keyword):
             shown = "<50" if index < 50 else str(index)
             return '<tr><td class="blue t_l"><a href="/%s/">%s</a></td>\n<td align="right">%s</td></tr>' % (
                 quote(k), html.escape(k), shown)
-    return "<p>no data</p>"
+    return None
 
 
 def site_keywords(site):
@@ -59,7 +60,7 @@ def site_keywords(site):
             out.append('<tr>\n<td class="blue t_l word">\n<a href="#">%s</a>\n</td>\n<td><span class="pos word_record_p">\n%s第%d位\n</span></td>\n'
                        '<td><a href="#" class="zhishu">%d</a></td>\n</tr>' % (
                            html.escape(keyword), "第%d页<br />\n" % page if page > 1 else "", place, index))
-    return "\n".join(out)
+    return "\n".join(out) if out else None
 
 
 def version_info():
@@ -86,6 +87,9 @@ class Handler(BaseHTTPRequestHandler):
             body = quota(path.strip("/"))
         elif host == "baidurank.aizhan.com" and path.startswith("/baidu/"):
             body = site_keywords(path[len("/baidu/"):].strip("/"))
+        if body is None:
+            self.send_error(404)
+            return
         data = body if isinstance(body, bytes) else ("<html><body>\n%s\n</body></html>" % body).encode("utf-8")
         self.send_response(200)
         self.send_header("Content-Type", kind)

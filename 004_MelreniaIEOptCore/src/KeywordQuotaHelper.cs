@@ -14,7 +14,7 @@ namespace Melrenia.IEOpt.Core
             byte[] utf8Bytes = Encoding.UTF8.GetBytes(str);
             for (int i = 0; i < utf8Bytes.Length; i++)
             {
-                sb.Append("%" + Convert.ToString(utf8Bytes[i], 16));
+                sb.Append("%" + utf8Bytes[i].ToString("x2"));
             }
             return sb.ToString();
         }
@@ -33,9 +33,9 @@ namespace Melrenia.IEOpt.Core
                 req.Headers.Add(HttpRequestHeader.AcceptLanguage, "zh-cn");
                 req.Referer = "http://ci.aizhan.com/" + UrlEncode(keyword) + "/";
                 req.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
-                using (HttpWebResponse webresp = (HttpWebResponse)req.GetResponse())
+                try
                 {
-                    try
+                    using (HttpWebResponse webresp = (HttpWebResponse)req.GetResponse())
                     {
                         using (Stream stream = webresp.GetResponseStream())
                         {
@@ -60,17 +60,17 @@ namespace Melrenia.IEOpt.Core
                             sr.Close();
                         }
                     }
-                    catch (Exception)
+                }
+                catch (Exception)
+                {
+                    time++;
+                    if (time < 3)
                     {
-                        time++;
-                        if (time < 3)
-                        {
-                            System.Threading.Thread.Sleep(2000);
-                            continue;
-                        }
-
-                        return "";
+                        System.Threading.Thread.Sleep(2000);
+                        continue;
                     }
+
+                    return "";
                 }
                 return html;
             }

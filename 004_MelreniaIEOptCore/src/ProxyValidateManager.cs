@@ -39,6 +39,10 @@ namespace Melrenia.IEOpt.Core
 
         private string getProxySchedule() 
         {
+            if (proxylist.Count == 0)
+            {
+                return "100%";
+            }
             int invNum = 0;
             for (int i = 0; i < proxylist.Count; i++) 
             {

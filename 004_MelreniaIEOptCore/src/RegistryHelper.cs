@@ -13,6 +13,7 @@ namespace Melrenia.IEOpt.Core
             if (registry != null)
             {
                 registData = registry.GetValue(name) == null ? "" : registry.GetValue(name).ToString();
+                registry.Close();
             }
             return registData;
         }
@@ -21,11 +22,16 @@ namespace Melrenia.IEOpt.Core
         {
             RegistryKey registry = root.CreateSubKey(subkey);
             registry.SetValue(name, value);
+            registry.Close();
         }
 
         public static void DeleteRegist(RegistryKey root, string subkey, string name)
         {
             RegistryKey registry = root.OpenSubKey(subkey, true);
+            if (registry == null)
+            {
+                return;
+            }
             string[] subkeyNames;
             subkeyNames = registry.GetSubKeyNames();
             foreach (string keyname in subkeyNames)
@@ -35,6 +41,7 @@ namespace Melrenia.IEOpt.Core
                     registry.DeleteSubKeyTree(name);
                 }
             }
+            registry.Close();
         }
 
         public static  bool IsRegistryExist(RegistryKey root, string subkey, string name)
@@ -42,7 +49,12 @@ namespace Melrenia.IEOpt.Core
             bool exit = false;
             string[] subkeyNames;
             RegistryKey registry = root.OpenSubKey(subkey, true);
+            if (registry == null)
+            {
+                return exit;
+            }
             subkeyNames = registry.GetSubKeyNames();
+            registry.Close();
             foreach (string keyName in subkeyNames)
             {
                 if (keyName == name)

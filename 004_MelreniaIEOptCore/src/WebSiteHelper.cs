@@ -23,9 +23,9 @@ namespace Melrenia.IEOpt.Core
                 req.Accept = "application/x-ms-application, image/jpeg, application/xaml+xml, image/gif, image/pjpeg, application/x-ms-xbap, application/vnd.ms-excel, application/vnd.ms-powerpoint, application/msword, */*";
                 req.Headers.Add(HttpRequestHeader.AcceptLanguage, "zh-cn");
                 req.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
-                using (HttpWebResponse webresp = (HttpWebResponse)req.GetResponse())
+                try
                 {
-                    try
+                    using (HttpWebResponse webresp = (HttpWebResponse)req.GetResponse())
                     {
                         using (Stream stream = webresp.GetResponseStream())
                         {
@@ -49,16 +49,16 @@ namespace Melrenia.IEOpt.Core
                             sr.Close();
                         }
                     }
-                    catch (Exception)
+                }
+                catch (Exception)
+                {
+                    time++;
+                    if (time < 3)
                     {
-                        time++;
-                        if (time < 3)
-                        {
-                            continue;
-                        }
-
-                        return "";
+                        continue;
                     }
+
+                    return "";
                 }
                 return html;
             }
@@ -186,6 +186,7 @@ namespace Melrenia.IEOpt.Core
                         if (repeatno < 10)
                         {
                             repeatno++;
+                            screatives.RemoveRange(screatives.Count - ssit.Count, ssit.Count);
                             System.Threading.Thread.Sleep(1000);
                             continue;
                         }
@@ -250,7 +251,7 @@ namespace Melrenia.IEOpt.Core
                  foreach (Match m in mcs)
                  {
                      string site = RemoveHtml(m.Groups[2].Value);
-                     seoWordCreatives.Add(new SeoCreativeInfo { Index = int.Parse(m.Groups[1].Value), Url =  m.Groups[2].Value});                     
+                     seoWordCreatives.Add(new SeoCreativeInfo { Index = int.Parse(m.Groups[1].Value), Url =  site});                     
                  }
              }
              return seoWordCreatives;

@@ -23,6 +23,7 @@ public class CoreTests : IMsgShowHandler, IProxyHandler, IProxyValidateComplateH
     {
         Assert.Equal(1200, KeywordQuotaHelper.GetQuota("seo优化"));
         Assert.Equal(50, KeywordQuotaHelper.GetQuota("网站排名"));
+        // The site answers 404 for a keyword it doesn't know: retried, then 50.
         Assert.Equal(50, KeywordQuotaHelper.GetQuota("nokeyword"));
     }
 
@@ -33,6 +34,8 @@ public class CoreTests : IMsgShowHandler, IProxyHandler, IProxyValidateComplateH
         SeoWordInfo word = Assert.Single(words);
         Assert.Equal(("seo优化", 2, 1, 1200), (word.Word, word.PageNum, word.PageIndex, word.Quato));
         Assert.Equal(new[] { 10, 2 }, WebSiteHelper.GetKeywords("www.shop.example").Select(w => w.PageIndex));
+        // A site unknown to the rank site is answered 404: no keywords, no exception.
+        Assert.Empty(WebSiteHelper.GetKeywords("www.absent.example"));
     }
 
     [Fact]
@@ -100,6 +103,7 @@ public class CoreTests : IMsgShowHandler, IProxyHandler, IProxyValidateComplateH
         Assert.True(RegistryHelper.IsRegistryExist(Registry.CurrentUser, key, "sub"));
         RegistryHelper.DeleteRegist(Registry.CurrentUser, key, "sub");
         Assert.False(RegistryHelper.IsRegistryExist(Registry.CurrentUser, key, "sub"));
+        Assert.False(RegistryHelper.IsRegistryExist(Registry.CurrentUser, key + @"\missing", "sub"));
         Registry.CurrentUser.DeleteSubKey(key);
     }
 }
