@@ -16,7 +16,7 @@ namespace Melrenia.IEOpt.Login.Melrenia.RegistService
         {
             lock (accounts)
             {
-                return accounts.ContainsKey(account) ? "该账号已被注册！" : "";
+                return accounts.ContainsKey(account) ? "该账号已被注册！" : "true";
             }
         }
 

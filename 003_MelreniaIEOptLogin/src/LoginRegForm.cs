@@ -42,13 +42,12 @@ namespace Melrenia.IEOpt.Login
         /// </summary>
         public string Password
         {
-            // On the phone tab the password is returned untrimmed. On the e-mail tab it is
-            // trimmed.
+            // Trimmed on both tabs, as registration sends it.
             get
             {
                 if (this.tabControl1.SelectedIndex == 0)
                 {
-                    return this.txt_pwd.Text;
+                    return this.txt_pwd.Text.Trim();
                 }
                 return this.txt_epwd.Text.Trim();
             }
@@ -119,14 +118,14 @@ namespace Melrenia.IEOpt.Login
             try
             {
                 string validateMsg = service.Validatetxt(this.txt_phone.Text.Trim());
-                // Here any non-empty reply stops the request and is shown to the user exactly as
-                // returned.
-                if (!string.IsNullOrEmpty(validateMsg))
+                // As in regPhone, an empty reply or "true" in any case lets the request go on. Any
+                // other reply stops it and is shown to the user exactly as returned.
+                if (!string.IsNullOrEmpty(validateMsg) && validateMsg.ToLower() != "true")
                 {
                     MessageBox.Show(validateMsg);
                     return;
                 }
-                if (service.GetMobileServiceVerificationCode(this.txt_phone.Text))
+                if (service.GetMobileServiceVerificationCode(this.txt_phone.Text.Trim()))
                 {
                     // Disabled before the countdown thread starts, so no second code can be
                     // requested until the thread turns the button back on.
@@ -184,12 +183,12 @@ namespace Melrenia.IEOpt.Login
             try
             {
                 string validateMsg = service.Validatetxt(this.txt_email.Text.Trim());
-                if (!string.IsNullOrEmpty(validateMsg))
+                if (!string.IsNullOrEmpty(validateMsg) && validateMsg.ToLower() != "true")
                 {
                     MessageBox.Show(validateMsg);
                     return;
                 }
-                if (service.GetEmailServiceVerificationCode(this.txt_email.Text))
+                if (service.GetEmailServiceVerificationCode(this.txt_email.Text.Trim()))
                 {
                     this.btn_emailcode.Enabled = false;
                     ThreadStart threadStart = new ThreadStart(() =>
