@@ -537,7 +537,10 @@ namespace Melrenia.IEOpt.UserControls
 				PointF point = new PointF(e.X, e.Y);
 				// CreateGraphics supplies the drawing surface that ZedGraph uses to measure
 				// objects when it hit-tests the cursor position.
-				zedGraphControl1.GraphPane.FindNearestObject(point, this.CreateGraphics(), out nearestObject, out index);
+				using (Graphics g = this.CreateGraphics())
+				{
+					zedGraphControl1.GraphPane.FindNearestObject(point, g, out nearestObject, out index);
+				}
 				CurveItem cur;//当前曲线对象
 				int pointindex;//离鼠标最近的当前曲线上的点的索引，这个索引可以用来精确定位当前曲线上的任何一个点
 				zedGraphControl1.GraphPane.FindNearestPoint(point, out cur, out pointindex);
@@ -659,7 +662,10 @@ namespace Melrenia.IEOpt.UserControls
 				object nearestObject;
 				int index;
 				PointF point = new PointF(e.X, e.Y);
-				zedGraphControl1.GraphPane.FindNearestObject(point, this.CreateGraphics(), out nearestObject, out index);
+				using (Graphics g = this.CreateGraphics())
+				{
+					zedGraphControl1.GraphPane.FindNearestObject(point, g, out nearestObject, out index);
+				}
 
 				if (nearestObject != null)
 				{
