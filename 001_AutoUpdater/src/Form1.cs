@@ -69,7 +69,7 @@ namespace AutoUpdater
             int retry = 0;
             while (true)
             {
-                Process[] processes = Process.GetProcessesByName(AutoUpdateConfig.MainExeProcessName);
+                Process[] processes = Process.GetProcessesByName(AutoUpdateConfig.MainProcessName);
                 if (processes.Length > 0)
                 {
                     IntPtr handle = processes[0].MainWindowHandle;

@@ -41,6 +41,10 @@ namespace AutoUpdater.Core
                        return false;
                    }
                }
+               else if (int.Parse(serverArray[j]) > 0)
+               {
+                   return true;
+               }
            }
            return false;
        }
@@ -75,6 +79,7 @@ namespace AutoUpdater.Core
                XmlDocument doc = new XmlDocument();
                doc.XmlResolver = null;
                doc.Load(fs);               
+               fs.Close();
                VersionInfo info = new VersionInfo();
                XmlNode server = doc.SelectSingleNode("VersionInfo");
                info.VersionNum = server.SelectSingleNode("VersionNum").InnerText;
