@@ -1,19 +1,21 @@
 """Stand-in for the outside servers, reached as an HTTP proxy (http_proxy=http://127.0.0.1:PORT).
 
-It answers as the update server (updates.example: VersionInfo.xml and the update package that
-stubs/MainProgram builds), as www.baidu.com (/s with wd, rn and pn), ci.aizhan.com (a keyword's
+It answers as the update server (updates.example, over HTTPS only: a CONNECT tunnel ends in TLS
+with the certificate stubs/updates.example.crt, which the caller trusts; VersionInfo.xml and the
+update package that stubs/MainProgram builds), as www.baidu.com (/s with wd, rn and pn), ci.aizhan.com (a keyword's
 search index) and baidurank.aizhan.com (a site's keywords), computing every page from sites.txt.
 A keyword or site that sites.txt lacks is answered 404; any other request gets a plain page
 with status 200, so it is also a live proxy to validate.
 Usage: python3 stubs/server.py [PORT]   (default 8765)
 """
-import hashlib, html, os, sys
+import hashlib, html, os, ssl, sys
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import parse_qs, quote, unquote, urlsplit
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 PACKAGE = os.path.join(HERE, "MainProgram", "bin", "update.zip")
 VERSION = os.path.join(HERE, "MainProgram", "VersionInfo.xml")
+CERT = os.path.join(HERE, "updates.example")
 
 
 def results():
@@ -71,12 +73,24 @@ def version_info():
 
 
 class Handler(BaseHTTPRequestHandler):
+    secure = False
+
+    def do_CONNECT(self):
+        self.send_response(200)
+        self.end_headers()
+        context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+        context.load_cert_chain(CERT + ".crt", CERT + ".key")
+        TlsHandler(context.wrap_socket(self.connection, server_side=True), self.client_address, self.server)
+        self.close_connection = True
+
     def do_GET(self):
         url = urlsplit(self.path)
         host = url.netloc or self.headers.get("Host", "")
         path, q = unquote(url.path), parse_qs(url.query)
         body, kind = "ok", "text/html; charset=utf-8"
-        if host == "updates.example" and path.endswith("/VersionInfo.xml"):
+        if host == "updates.example" and not self.secure:
+            body = None
+        elif host == "updates.example" and path.endswith("/VersionInfo.xml"):
             body, kind = version_info(), "text/xml; charset=utf-8"
         elif host == "updates.example" and path.endswith("/update.zip"):
             with open(PACKAGE, "rb") as f:
@@ -96,6 +110,10 @@ class Handler(BaseHTTPRequestHandler):
         self.send_header("Content-Length", str(len(data)))
         self.end_headers()
         self.wfile.write(data)
+
+
+class TlsHandler(Handler):
+    secure = True
 
 
 if __name__ == "__main__":

@@ -139,7 +139,7 @@ namespace AutoUpdater.Core
             MainExeProcessName = "SEO排名大师.exe";
             MainProcessName = "SEO排名大师";
             localVersionFilePath = Environment.CurrentDirectory + "\\VersionInfo.xml";
-            ServerVersionFilePath = "http://updates.example/seoranktools/VersionInfo.xml";
+            ServerVersionFilePath = "https://updates.example/seoranktools/VersionInfo.xml";
         }
         public static string MainExeProcessName
         { get; set; }
