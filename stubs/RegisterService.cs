@@ -54,8 +54,8 @@ namespace Melrenia.IEOpt.Login.Melrenia.RegistService
             lock (accounts)
             {
                 string code = random.Next(100000, 1000000).ToString();
-                codes[account.Trim()] = code;
-                Console.WriteLine("verification code for " + account.Trim() + ": " + code);
+                codes[account] = code;
+                Console.WriteLine("verification code for " + account + ": " + code);
                 return true;
             }
         }
