@@ -175,7 +175,6 @@ namespace AutoUpdater.Core
       
         private string getMD5Hash(string pathName)
         {
-            string sMD5Hash = "";
             string strHashData = "";
 
             byte[] arrbytHashValue;
@@ -192,8 +191,7 @@ namespace AutoUpdater.Core
 
             strHashData = System.BitConverter.ToString(arrbytHashValue);
             strHashData = strHashData.Replace("-", "");
-            sMD5Hash = strHashData;
-            return sMD5Hash;
+            return strHashData;
 
         }
         //克隆自身到更新文件夹

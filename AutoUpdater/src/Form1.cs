@@ -102,9 +102,7 @@ namespace AutoUpdater
 
         void Form1_Load(object sender, EventArgs e)
         {
-            DownloadProgressChangedEventHandler downloadProgressChangedAction = OnDownLoadProgressChanged;
-            AsyncCompletedEventHandler asyncCompletedEventHandler = OnDownLoadProcessCompleted;
-            FileUpdater.DownLoad(downloadProgressChangedAction, asyncCompletedEventHandler);
+            FileUpdater.DownLoad(OnDownLoadProgressChanged, OnDownLoadProcessCompleted);
         }
 
         public void CopyDirectory(string sourceDirName, string destDirName)

@@ -100,7 +100,7 @@ namespace AutoUpdater
             destPath = destPath.Substring(0, destPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 
             info.Arguments = "update " + Convert.ToBase64String(Encoding.UTF8.GetBytes(serverVersionInfo.VersionNum)) + " " + Convert.ToBase64String(Encoding.UTF8.GetBytes(serverVersionInfo.PackageUrl)) + " " + Convert.ToBase64String(Encoding.UTF8.GetBytes(serverVersionInfo.MD5)) + " " + Convert.ToBase64String(Encoding.UTF8.GetBytes(destPath)) + " " + Convert.ToBase64String(Encoding.UTF8.GetBytes(serverVersionInfo.PackageName)) + " " + (string.IsNullOrEmpty(serverVersionInfo.UpdateInfoDesc) ? "" : Convert.ToBase64String(Encoding.UTF8.GetBytes(serverVersionInfo.UpdateInfoDesc)));
-            Process myProcess = System.Diagnostics.Process.Start(info);  
+            Process.Start(info);
         }
 
     }
