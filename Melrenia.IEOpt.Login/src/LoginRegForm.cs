@@ -97,7 +97,7 @@ namespace Melrenia.IEOpt.Login
             this.btn_emailcode.Text = text;
         }
 
-        private void setPhoneEmailEnable(string text)
+        private void setEmailVcodeEnable(string text)
         {
             this.btn_emailcode.Enabled = true;
         }
@@ -134,8 +134,7 @@ namespace Melrenia.IEOpt.Login
                     {
                         try
                         {
-                            int num = 60;
-                            for (int i = 0; i < num; i++)
+                            for (int i = 0; i < 60; i++)
                             {
                                 // Runs on the worker thread, so every control update goes through
                                 // Invoke to reach the UI thread. With i from 0 to 59 the caption
@@ -164,7 +163,7 @@ namespace Melrenia.IEOpt.Login
             {
                 if (service != null)
                 {
-                    ((IDisposable)service).Dispose();
+                    service.Dispose();
                 }
             }
         }
@@ -195,8 +194,7 @@ namespace Melrenia.IEOpt.Login
                     {
                         try
                         {
-                            int num = 60;
-                            for (int i = 0; i < num; i++)
+                            for (int i = 0; i < 60; i++)
                             {
                                 base.Invoke(new LoginRegDelegate(this.updateEmailVcodeText), new object[]
 							    {
@@ -204,7 +202,7 @@ namespace Melrenia.IEOpt.Login
 							    });
                                 Thread.Sleep(1000);
                             }
-                            base.Invoke(new LoginRegDelegate(this.setPhoneEmailEnable), new object[]
+                            base.Invoke(new LoginRegDelegate(this.setEmailVcodeEnable), new object[]
 						    {
 							    ""
 						    });
@@ -225,7 +223,7 @@ namespace Melrenia.IEOpt.Login
             {
                 if (service != null)
                 {
-                    ((IDisposable)service).Dispose();
+                    service.Dispose();
                 }
             }
         }
@@ -331,12 +329,12 @@ namespace Melrenia.IEOpt.Login
                     this.txt_phone.Focus();
                     return;
                 }
-                string result2 = service.SaveMobileRegister(phone, pwd, vcode, "00000000-0000-0000-0000-000000000000");
+                string result = service.SaveMobileRegister(phone, pwd, vcode, "00000000-0000-0000-0000-000000000000");
                 // An empty result or "true" in any case counts as success. Any other text is shown
                 // as the server's error and the dialog stays open.
-                if (!string.IsNullOrEmpty(result2) && result2.ToLower() != "true")
+                if (!string.IsNullOrEmpty(result) && result.ToLower() != "true")
                 {
-                    MessageBox.Show(result2);
+                    MessageBox.Show(result);
                 }
                 else
                 {
@@ -405,10 +403,10 @@ namespace Melrenia.IEOpt.Login
                     this.txt_email.Focus();
                     return;
                 }
-                string result2 = service.SaveMobileRegister(email, pwd, vcode, "00000000-0000-0000-0000-000000000000");
-                if (!string.IsNullOrEmpty(result2) && result2.ToLower() != "true")
+                string result = service.SaveMobileRegister(email, pwd, vcode, "00000000-0000-0000-0000-000000000000");
+                if (!string.IsNullOrEmpty(result) && result.ToLower() != "true")
                 {
-                    MessageBox.Show(result2);
+                    MessageBox.Show(result);
                 }
                 else
                 {
