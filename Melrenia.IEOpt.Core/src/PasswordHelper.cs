@@ -40,7 +40,6 @@ namespace Melrenia.IEOpt.Core
         private static string EnDES(string data, byte[] key, byte[] iv)
         {
             DES des = DES.Create();
-            byte[] inputByteArray = Encoding.Unicode.GetBytes(data);
             byte[] bt;
             ICryptoTransform cTransform = des.CreateEncryptor(key, iv);
             //ms用来储存加密后的字节
@@ -90,9 +89,9 @@ namespace Melrenia.IEOpt.Core
         /// <returns></returns>
         public static string EnPassword(string pwd)
         {
-            var KEY_192 = new byte[8] { 0x88, 0x77, 0x66, 0x55, 0x44, 0x33, 0x22, 0x11 };
-            var KEY_128 = new byte[8] { 0x11, 0x22, 0x33, 0x44, 0x55, 0x66, 0x77, 0x88 };
-            return EnDES(pwd, KEY_128, KEY_192);
+            var iv = new byte[8] { 0x88, 0x77, 0x66, 0x55, 0x44, 0x33, 0x22, 0x11 };
+            var key = new byte[8] { 0x11, 0x22, 0x33, 0x44, 0x55, 0x66, 0x77, 0x88 };
+            return EnDES(pwd, key, iv);
         }
 
         /// <summary>
@@ -102,9 +101,9 @@ namespace Melrenia.IEOpt.Core
         /// <returns></returns>
         public static string DePassword(string pwd)
         {
-            var KEY_192 = new byte[8] { 0x88, 0x77, 0x66, 0x55, 0x44, 0x33, 0x22, 0x11 };
-            var KEY_128 = new byte[8] { 0x11, 0x22, 0x33, 0x44, 0x55, 0x66, 0x77, 0x88 };
-            return DeDes(pwd, KEY_128, KEY_192);
+            var iv = new byte[8] { 0x88, 0x77, 0x66, 0x55, 0x44, 0x33, 0x22, 0x11 };
+            var key = new byte[8] { 0x11, 0x22, 0x33, 0x44, 0x55, 0x66, 0x77, 0x88 };
+            return DeDes(pwd, key, iv);
         }
     }
 }

@@ -46,12 +46,12 @@ namespace Melrenia.IEOpt.Core
 
         public static  bool IsRegistryExist(RegistryKey root, string subkey, string name)
         {
-            bool exit = false;
+            bool exist = false;
             string[] subkeyNames;
             RegistryKey registry = root.OpenSubKey(subkey, true);
             if (registry == null)
             {
-                return exit;
+                return exist;
             }
             subkeyNames = registry.GetSubKeyNames();
             registry.Close();
@@ -59,11 +59,11 @@ namespace Melrenia.IEOpt.Core
             {
                 if (keyName == name)
                 {
-                    exit = true;
-                    return exit;
+                    exist = true;
+                    return exist;
                 }
             }
-            return exit;
+            return exist;
         }
     }
 }

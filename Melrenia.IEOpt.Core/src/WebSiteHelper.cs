@@ -97,7 +97,6 @@ namespace Melrenia.IEOpt.Core
         /// <returns>如果存在，返回排名，如果不存在，返回0</returns>
         private static  int GetRank(string html, string website, int currentPage,out string nextLink) 
         {
-            List<SeoWordCreative> creatives = new List<SeoWordCreative>();
             Regex regex = new Regex("<div[^<>]*class=\"[^\"]*c-container[^\"]*\"[^<>]*id=\"(\\d{1,2})\"[\\s\\S]*?class=\"c-showurl\"[^<>]*>([\\s\\S]*?)(</a>|</span>)");
             if (regex.IsMatch(html))
             {
@@ -171,8 +170,8 @@ namespace Melrenia.IEOpt.Core
             while (true)
             {
                 html = getHtml(url);
-                var ssit = GetSeoCreativeInfo(html);
-                foreach (var s in ssit)
+                var pageCreatives = GetSeoCreativeInfo(html);
+                foreach (var s in pageCreatives)
                 {
                     screatives.Add(s);
                 }
@@ -186,7 +185,7 @@ namespace Melrenia.IEOpt.Core
                         if (repeatno < 10)
                         {
                             repeatno++;
-                            screatives.RemoveRange(screatives.Count - ssit.Count, ssit.Count);
+                            screatives.RemoveRange(screatives.Count - pageCreatives.Count, pageCreatives.Count);
                             System.Threading.Thread.Sleep(1000);
                             continue;
                         }
@@ -231,7 +230,7 @@ namespace Melrenia.IEOpt.Core
             {
                 if (rank % 10 == 0)
                 {
-                    return new SeoWordInfo() { PageNum = rank / 10, PageIndex = 10, Word = keyword }; ;
+                    return new SeoWordInfo() { PageNum = rank / 10, PageIndex = 10, Word = keyword };
                 }
                 else
                 {
