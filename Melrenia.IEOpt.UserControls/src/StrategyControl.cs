@@ -421,8 +421,7 @@ namespace Melrenia.IEOpt.UserControls
 			// Updates one point of the first curve. It compares each point's X, truncated to int,
 			// with time, then sets Y, recomputes the axes and repaints. The points have whole X
 			// values from 0 to 23, so only times in that range match a point.
-			ZedGraphControl myZedGraphControl1 = this.zedGraphControl1;
-			CurveItem curve = myZedGraphControl1.GraphPane.CurveList[0];
+			CurveItem curve = zedGraphControl1.GraphPane.CurveList[0];
 			IPointList points = curve.Points;
 			if (curve.GetType() == typeof(LineItem))
 			{
@@ -433,7 +432,7 @@ namespace Melrenia.IEOpt.UserControls
 						points[index].Y = value;
 						// AxisChange recomputes the axis scales so that a raised or lowered value
 						// still fits the visible range.
-						myZedGraphControl1.AxisChange();
+						zedGraphControl1.AxisChange();
 						this.zedGraphControl1.Refresh();
 					}
 				}
@@ -447,8 +446,7 @@ namespace Melrenia.IEOpt.UserControls
 		{
 			// Builds the whole pane: titles, the 24 points read from the current property values,
 			// one curve, and the fills.
-			ZedGraphControl myZedGraphControl1 = this.zedGraphControl1;
-			GraphPane myPane = myZedGraphControl1.GraphPane;
+			GraphPane myPane = zedGraphControl1.GraphPane;
 
 			myPane.Title.Text = "关键词点击行为曲线";
 
@@ -502,7 +500,7 @@ namespace Melrenia.IEOpt.UserControls
             myPane.Fill = new Fill(Color.White, Color.FromArgb(232, 232, 232), 45F);
 
 			// Only the scales are computed here. The control draws them on its next paint.
-			myZedGraphControl1.AxisChange();
+			zedGraphControl1.AxisChange();
 		}
 
         /// <summary>
